@@ -1,0 +1,69 @@
+using UnityEngine;
+
+/// <summary>
+/// The first instance to wake becomes Instance, which is null before any Awake.
+/// </summary>
+public class AnimalsManager : MonoBehaviour
+{
+    private static AnimalsManager _instance;
+    [SerializeField] Animals animals;
+    EntityManager manager;
+    internal static AnimalsManager Instance
+    {
+        get
+        {
+            return _instance;
+        }
+    }
+    internal EntityManager Manager
+    {
+        get
+        {
+            // Built lazily from the serialized prefab on first use.
+            if (manager == null)
+            {
+                manager = new EntityManager(animals);
+            }
+            return manager;
+        }
+    }
+
+    internal GameEvent OnDestroyACar;
+    internal GameEvent OnCreatACar;
+    private void Awake()
+    {
+        if (_instance == null)
+        {
+            _instance = this;
+        }
+    }
+
+    internal Animals Creat(Vector3 position, Vector3 angles)
+    {
+        // OnCreatACar is raised only after the entity exists. The cast assumes the manager returns
+        // an Animals.
+        var car = Manager.Creat(transform, position, angles);
+        if (OnCreatACar != null) OnCreatACar();
+        return (Animals)car;
+    }
+    void Destory(Animals entity)
+    {
+        // The event fires before Crash runs.
+        if (OnDestroyACar != null) OnDestroyACar();
+        entity.Crash();
+    }
+
+    /// <summary>
+    /// 销毁所有
+    /// </summary>
+    internal void DestoryAll()
+    {
+        Manager.DestoryAll();
+    }
+
+    public Vector3 GetSize()
+    {
+        // Size comes from the first MeshRenderer under the prefab. If there is none, this throws.
+        return animals.GetComponentInChildren<MeshRenderer>().bounds.size;
+    }
+}
