@@ -3,8 +3,13 @@ using UnityEngine;
 /// <summary>
 /// A building that moves to the "Ruins" layer once it tips past 80 degrees from upright.
 /// </summary>
-internal class Build : ABuild
+internal class Build : ABuild, System.IComparable<Build>
 {
+    public int CompareTo(Build other)
+    {
+        return string.CompareOrdinal(name, other.name);
+    }
+
     Vector3 startLocalPosition;
     Quaternion startLocalRotation;
 

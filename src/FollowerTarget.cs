@@ -63,10 +63,9 @@ class FollowerTarget : MonoBehaviour
             roundCount++;
             for (int j = 0; j < i * 6; j++)
             {
-                // Ring i has i*6 slots at radius i*0.7; the angle step uses integer division, so
-                // ring 7 steps 8 degrees over 42 slots and falls short of a full turn.
-                float x = Mathf.Sin((360 / ((i * 6)) * j) * Mathf.PI / 180f) * i * radius;
-                float z = Mathf.Cos((360 / ((i * 6)) * j) * Mathf.PI / 180f) * i * radius;
+                // Ring i has i*6 slots at radius i*0.7, spread evenly over a full turn.
+                float x = Mathf.Sin((360f / ((i * 6)) * j) * Mathf.PI / 180f) * i * radius;
+                float z = Mathf.Cos((360f / ((i * 6)) * j) * Mathf.PI / 180f) * i * radius;
                 Vector3 p = new Vector3(x, 1, z);
                 unUseTarget.Add(p);
             }

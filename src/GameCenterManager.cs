@@ -52,7 +52,7 @@ public class GameCenterManager
 
     void Init()
     {
-        
+        Social.localUser.Authenticate(HandleAuthenticated);
     }
 
 
@@ -121,8 +121,8 @@ public class GameCenterManager
         {
             rank = obj.localUserScore.rank;
             localScore = obj.localUserScore.value;
-            // scores[0] is read as the top entry; an empty score list throws here.
-            maxScore = obj.scores[0].value;
+            // scores[0] is the top entry; an empty board has none and keeps 0.
+            maxScore = obj.scores.Length > 0 ? obj.scores[0].value : 0;
         }
 
     }
@@ -156,7 +156,7 @@ public class GameCenterManager
         uploadScoreCallback = UploadCallback;
         if (Social.localUser.authenticated)
         {
-          
+            Social.ReportScore(Score, LeaderboardId, HandleScoreReported);
         }
         else
         {

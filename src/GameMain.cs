@@ -71,6 +71,7 @@ internal class GameMain : MonoBehaviour
         ModelSkinManager.Instance.Init();
         UpLevelManager.Instance.Init();
         allBall.Clear();
+        enemys.Clear();
         GameDeadNum = 0;
         aiScore = 0;
         playerKillCount = 0;
@@ -151,6 +152,7 @@ internal class GameMain : MonoBehaviour
     float radius = 40f;//生成半径
     private void NewOneAnmals(Ball player)
     {
+        player.AddFollower(AnimalsManager.Instance.Creat(player.transform.position, Vector3.zero));
     }
     void PlayerDeath(Ball t)
     {
@@ -261,6 +263,7 @@ internal class GameMain : MonoBehaviour
         // Level goes up before Init so NewAI uses the higher rival count.
         level += 1;
         Init();
+        StartGame();
         CameraMove.Instance.Reset();
         GameStart();
     }

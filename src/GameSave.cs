@@ -270,7 +270,7 @@ public class GameSave : ISaveData
         }
         if (SaveDataManager.JsonDataContainsKey(jsonData, "BestSoloProcess"))
         {
-            bestSoloProcess = (float)jsonData["BestSoloProcess"];
+            bestSoloProcess = (float)(double)jsonData["BestSoloProcess"];
         }
     }
 

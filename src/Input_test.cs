@@ -23,8 +23,7 @@ public class Input_test : MonoBehaviour
     // Called when the Input field's edit has ended
     public void End_Value(string inp)
     {
-        // Empty input keeps the stored name. The else branch only changes the local parameter, so
-        // the field text stays empty.
+        // Empty input keeps the stored name and puts it back into the field.
         if (inp!=string.Empty)
         {
             GameSave.Instance.SaveName = inp;
@@ -32,6 +31,7 @@ public class Input_test : MonoBehaviour
         else
         {
             inp = GameSave.Instance.SaveName;
+            transform.GetComponent<InputField>().text = inp;
         }
         Debug.Log("文本内容:" + inp);
     }

@@ -104,8 +104,11 @@ public class Joystick : MonoBehaviour,IController
         {
             if (UIManager.Instance.IsTouchOutUI())
             {
-                // The ring is placed where the press began, unless the press lands on UI.
+                // The ring is placed where the press began, and shown with the knob, unless the
+                // press lands on UI.
                 dragRing.transform.localPosition = Input.mousePosition- centerPos;
+                dragRing.gameObject.SetActive(true);
+                dragBall.gameObject.SetActive(true);
             }
         }
         if (Input.GetKey(KeyCode.Mouse0))

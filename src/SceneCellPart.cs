@@ -61,11 +61,12 @@ internal class SceneCellPart : AEntity
         builds.Clear();
         // Inactive buildings are included here and then activated below.
         builds.AddRange(GetComponentsInChildren<Build>(true));
-        // The default Sort needs Build to be comparable, otherwise it throws.
+        // Builds sort by name (Build's order).
         builds.Sort();
         foreach (var item in builds)
         {
             item.Init();
+            item.SetCollider(true);
             item.gameObject.SetActive(true);
         }
     }

@@ -1,0 +1,10 @@
+public interface ISaveData
+{
+    string WriteSave();
+    void LoadSave(string Data);
+}
+
+public enum ISaveType
+{
+    None,
+}

@@ -1,0 +1,5 @@
+public enum PlayModel
+{
+    Classic = 0,
+    Solo,
+}
