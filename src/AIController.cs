@@ -61,7 +61,7 @@ internal class AIController : MonoBehaviour, IController
 
     public void OnReset()
     {
-        enable = false;
+
     }
 
     public void OnStart()
