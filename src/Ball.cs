@@ -69,12 +69,13 @@ internal class Ball : AEntity
         {
             return;
         }
-        if (Level != lastLevel)
+        int level = Level;
+        if (level != lastLevel)
         {
-            lastLevel = Level;
+            lastLevel = level;
             if (skull != null)
             {
-                skull.ChangeSize(lastLevel);
+                skull.ChangeSize(level);
             }
         }
         UpdateRadius();
@@ -96,7 +97,7 @@ internal class Ball : AEntity
         }
         foreach (Ball item in GameMain.Instance.allBall.ToArray())
         {
-            if (item != this && item.alive && Level - item.Level > 1 && InReach(item.transform))
+            if (item != this && item.alive && level - item.Level > 1 && InReach(item.transform))
             {
                 Swallow(item);
             }
