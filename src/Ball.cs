@@ -54,12 +54,12 @@ internal class Ball : AEntity
         {
             skull.InitSize();
         }
-        UpdateRadius();
+        UpdateRadius(lastLevel);
     }
 
-    void UpdateRadius()
+    void UpdateRadius(int level)
     {
-        currentRadius = Level * ApplicationMain.Instance.RadiusGradeScale;
+        currentRadius = level * ApplicationMain.Instance.RadiusGradeScale;
         transform.GetChild(0).localScale = Vector3.one * currentRadius;
     }
 
@@ -78,7 +78,7 @@ internal class Ball : AEntity
                 skull.ChangeSize(level);
             }
         }
-        UpdateRadius();
+        UpdateRadius(level);
         // Root faces the way the ball moves; its pets turn with it.
         Vector3 velocity = Movement.Velocity;
         velocity.y = 0;

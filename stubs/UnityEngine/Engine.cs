@@ -73,13 +73,6 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) MarkDestroyed(child.gameObject);
         }
 
-        internal static void Remove(Component c)
-        {
-            if (c is Behaviour b && b.isActiveAndEnabled && b.awoken) Call(b, "OnDisable");
-            c.destroyed = true;
-            c.gameObject.components.Remove(c);
-        }
-
         /// <summary>
         /// Runs one frame: Start where due, FixedUpdate, the physics step, Update, LateUpdate.
         /// </summary>

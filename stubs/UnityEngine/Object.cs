@@ -22,8 +22,6 @@ namespace UnityEngine
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
-
         /// <summary>
         /// Clones the original's whole hierarchy; references into it point at the clones.
         /// </summary>
@@ -108,29 +106,14 @@ namespace UnityEngine
             return value;
         }
 
-        public static void Destroy(Object obj)
-        {
-            if (obj is GameObject go)
-            {
-                Engine.Destroy(go);
-            }
-            else if (obj is Component c)
-            {
-                Engine.Remove(c);
-            }
-        }
-
         public override string ToString() => name;
     }
 
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelf_ = true;
         public int layer;
         public Transform transform { get; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] types)
         {
@@ -143,14 +126,14 @@ namespace UnityEngine
             }
         }
 
-        public bool activeSelf { get => activeSelf_; internal set => activeSelf_ = value; }
-        public bool activeInHierarchy => activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeSelf { get; internal set; } = true;
+        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
-            if (value == activeSelf_) return;
+            if (value == activeSelf) return;
             bool was = activeInHierarchy;
-            activeSelf_ = value;
+            activeSelf = value;
             if (was != activeInHierarchy) Engine.Activate(this, value);
         }
 

@@ -71,7 +71,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => prefs[key] = value;
         public static string GetString(string key) => prefs.TryGetValue(key, out var v) ? (string)v : "";
         public static void SetString(string key, string value) => prefs[key] = value;
-        public static void DeleteAll() => prefs.Clear();
         public static void Save() { }
     }
 
