@@ -91,16 +91,20 @@ public class CenterOnChild : MonoBehaviour, IEndDragHandler, IDragHandler
             if (time > 0)
             {
                 float _time = Vector3.Distance(from, to) / correctSpeed;
-                ScrollRect.content.localPosition = Vector3.Lerp(from, to, time / _time);
+                // time counts down from _time, so the factor goes 0 to 1, from start to target.
+                ScrollRect.content.localPosition = Vector3.Lerp(from, to, 1 - time / _time);
                 time -= Time.deltaTime;
                 if (time <= 0)
                 {
                     ScrollRect.content.localPosition = to;
                 }
             }
-            // Content is set to the target every frame while neat, which holds it in place against
-            // scroll inertia.
-            ScrollRect.content.localPosition = to;
+            else
+            {
+                // Once the glide is over, content is set to the target every frame while neat,
+                // which holds it in place against scroll inertia.
+                ScrollRect.content.localPosition = to;
+            }
         }
     }
     [SerializeField] Vector3 from;
