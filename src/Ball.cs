@@ -30,7 +30,7 @@ internal class Ball : AEntity
     internal float currentRadius;
     internal int BodyModelId;
     internal GameEvent<Ball> OnDeath;
-    internal GameEvent<int> KillEnermy;
+    internal GameEvent<int> KillEnemy;
 
     public Transform Root => root;
     public MeshFilter MF => mf;
@@ -132,9 +132,9 @@ internal class Ball : AEntity
         score += ball.score;
         ball.Die();
         killCount++;
-        if (KillEnermy != null)
+        if (KillEnemy != null)
         {
-            KillEnermy(killCount);
+            KillEnemy(killCount);
         }
     }
 

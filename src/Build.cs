@@ -15,7 +15,7 @@ internal class Build : ABuild, System.IComparable<Build>
 
     bool alive;
 
-    Vector3[] childPositione;
+    Vector3[] childPositions;
     Quaternion[] childRotation;
     int childCount;
     #region 功能方法
@@ -84,11 +84,11 @@ internal class Build : ABuild, System.IComparable<Build>
         // Captures the starting poses. The child count must not change afterwards, because
         // ResetPosition indexes children by these arrays.
         childCount = transform.childCount;
-        childPositione = new Vector3[childCount];
+        childPositions = new Vector3[childCount];
         childRotation = new Quaternion[childCount];
         for (int i = 0; i < childCount; i++)
         {
-            childPositione[i] = transform.GetChild(i).localPosition;
+            childPositions[i] = transform.GetChild(i).localPosition;
             childRotation[i] = transform.GetChild(i).localRotation;
         }
         startLocalPosition = transform.localPosition;
@@ -105,7 +105,7 @@ internal class Build : ABuild, System.IComparable<Build>
         transform.localRotation = startLocalRotation;
         for (int i = 0; i < childCount; i++)
         {
-            transform.GetChild(i).localPosition = childPositione[i];
+            transform.GetChild(i).localPosition = childPositions[i];
             transform.GetChild(i).localRotation = childRotation[i];
         }
         GetComponent<Rigidbody>().velocity = Vector3.zero;

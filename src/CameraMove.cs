@@ -33,7 +33,7 @@ public class CameraMove : MonoBehaviour
         _instance = this;
     }
 
-    internal void SerTarget(Ball target)
+    internal void SetTarget(Ball target)
     {
         Target = target;
         // Jumps straight to the resting position and restarts the one-second flash.

@@ -97,7 +97,7 @@ public class GameCenterManager
                 // values.
                 obj = Social.CreateLeaderboard();
                 obj.id = LeaderboardId;
-                obj.LoadScores(HandLoadleLeaderboard);
+                obj.LoadScores(HandleLeaderboardLoaded);
         
         }
         else
@@ -116,7 +116,7 @@ public class GameCenterManager
     /// Only touches cached values on success; on failure Rank and scores keep their last values
     /// (zero before any load).
     /// </summary>
-    public void HandLoadleLeaderboard(bool isbool) {
+    public void HandleLeaderboardLoaded(bool isbool) {
         if (isbool)
         {
             rank = obj.localUserScore.rank;
@@ -176,7 +176,7 @@ public class GameCenterManager
             uploadScoreCallback(true);
             obj = Social.CreateLeaderboard();
             obj.id = LeaderboardId;
-            obj.LoadScores(HandLoadleLeaderboard);
+            obj.LoadScores(HandleLeaderboardLoaded);
         }
         else
         {

@@ -51,7 +51,7 @@ internal class GameMain : MonoBehaviour
     internal int playerKillCount = 0;
 
     internal int level;
-    internal int EnermyCount;
+    internal int EnemyCount;
     private bool ifAppear = true;
     float angle;
     void Awake()
@@ -131,11 +131,11 @@ internal class GameMain : MonoBehaviour
         Vector3 pos = (Vector3.forward + Vector3.right) * 150f + Vector3.up * 200;
         Player = PlayerManager.Instance.Creat(0, pos, Vector3.zero);
 
-        Player.KillEnermy = PlayerKillEnermy;
+        Player.KillEnemy = PlayerKillEnemy;
         Player.BodyModelId = 0;
         ModelSkinManager.Instance.ChangeModel(GameSave.Instance.ModelId, Player.MF, Player.MR);
         ModelSkinManager.Instance.ChangeChassis(GameSave.Instance.ChassisId, Player.Chassis,Player.Arrow);
-        NewOneAnmals(Player);
+        NewOneAnimals(Player);
         Player.Init();
         Player.gameObject.SetActive(true);
         allBall.Add(Player);
@@ -145,12 +145,12 @@ internal class GameMain : MonoBehaviour
         NameManager.Instance.AddNameTitle(Player);
 
         // Camera target is set last so its Reset uses the final player position.
-        CameraMove.Instance.SerTarget(Player);
+        CameraMove.Instance.SetTarget(Player);
     }
 
 
     float radius = 40f;//生成半径
-    private void NewOneAnmals(Ball player)
+    private void NewOneAnimals(Ball player)
     {
         player.AddFollower(AnimalsManager.Instance.Creat(player.transform.position, Vector3.zero));
     }
@@ -159,7 +159,7 @@ internal class GameMain : MonoBehaviour
         if (gameOver != null)
             gameOver();
     }
-    void PlayerKillEnermy(int killcount)
+    void PlayerKillEnemy(int killcount)
     {
         playerKillCount = killcount;
         UI_GamePlay.instance.Killtip(playerKillCount);
@@ -170,15 +170,15 @@ internal class GameMain : MonoBehaviour
     {
         // Random.Range on ints excludes its max, so level 1 always gives 6 rivals; the count is
         // capped at 25.
-        EnermyCount = UnityEngine.Random.Range(6, 6 + level);
-        EnermyCount = Mathf.Min(25, EnermyCount);
+        EnemyCount = UnityEngine.Random.Range(6, 6 + level);
+        EnemyCount = Mathf.Min(25, EnemyCount);
         Vector3 center = (Vector3.right + Vector3.forward) * 150f + Vector3.up * 200;
-        for (int i = 0; i < EnermyCount; i++)
+        for (int i = 0; i < EnemyCount; i++)
         {
             // Even spread on a circle of radius 40 around the player; i is multiplied by 360
             // before integer division, so 6 rivals land at 0, 60, 120 ... degrees.
-            float x = center.x + radius * Mathf.Cos(360 * i / EnermyCount * 3.14f / 180);
-            float z = center.z + radius * Mathf.Sin(360 * i / EnermyCount * 3.14f / 180);
+            float x = center.x + radius * Mathf.Cos(360 * i / EnemyCount * 3.14f / 180);
+            float z = center.z + radius * Mathf.Sin(360 * i / EnemyCount * 3.14f / 180);
             Ball target = EnemyManager.Instance.Creat(0, new Vector3(x, 200, z), Vector3.zero);
 
             enemys.Add(target);
@@ -190,11 +190,11 @@ internal class GameMain : MonoBehaviour
             ModelSkinManager.Instance.ChangeModel(ModelSkinManager.Instance.GetModelId(false), target.MF, target.MR);
             ModelSkinManager.Instance.ChangeChassis(ModelSkinManager.Instance.GetChassisId(), target.Chassis,target.Arrow);
             NameManager.Instance.AddNameTitle(target);
-            NewOneAnmals(target);
+            NewOneAnimals(target);
         }
         
         // Indicator visibility is worked out once from the player and applied to each rival.
-        ifAppear = MonsterIndicator.Instance.OnstartPlayer(Player.transform);
+        ifAppear = MonsterIndicator.Instance.OnStartPlayer(Player.transform);
         for (int i = 0; i < Instance.enemys.Count; i++)
         {
 

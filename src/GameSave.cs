@@ -118,7 +118,7 @@ public class GameSave : ISaveData
     /// <summary>
     /// Read from the save but not written back. WriteSave always writes "0".
     /// </summary>
-    string verson = "0.1";
+    string version = "0.1";
 
 
     /// <summary>
@@ -220,7 +220,7 @@ public class GameSave : ISaveData
 
         if (SaveDataManager.JsonDataContainsKey(jsonData, "verson"))
         {
-            this.verson = jsonData["verson"].ToString();
+            this.version = jsonData["verson"].ToString();
         }
 
 

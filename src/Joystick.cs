@@ -89,11 +89,11 @@ public class Joystick : MonoBehaviour,IController
 
     void Update()
     {
-        JoystickControll();
+        JoystickControl();
     }
 
     Vector2 virtualMousePos;
-    private void JoystickControll()
+    private void JoystickControl()
     {
         // Mouse positions count from the bottom-left of the screen. Subtracting the centre gives
         // local positions, which match only when the parent is centred and one canvas unit is one

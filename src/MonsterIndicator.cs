@@ -29,7 +29,7 @@ internal class MonsterIndicator : MonoBehaviour
     /// <summary>
     /// Drops the last round's markers; they appear when the player is in play.
     /// </summary>
-    internal bool OnstartPlayer(Transform player)
+    internal bool OnStartPlayer(Transform player)
     {
         this.player = player;
         targets.Clear();

@@ -13,7 +13,7 @@ internal class SceneCellPart : AEntity
     List<Build> builds = new List<Build>();
     [SerializeField]
     List<MeshRenderer> bornPoint = new List<MeshRenderer>();
-    public float AllSocre
+    public float AllScore
     {
         get
         {

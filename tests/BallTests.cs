@@ -62,7 +62,7 @@ public class BallTests
         Assert.True(animal.IsEnabled);
         Assert.Equal(2, player.GetComponent<FollowerTarget>().GetFollowerCount());
 
-        player.Movement.Controller = player.gameObject.AddComponent<AutoContrrol>();
+        player.Movement.Controller = player.gameObject.AddComponent<AutoControl>();
         Run.Frames(150);
         Assert.True(Run.Flat(animal.transform.position - player.transform.position).magnitude < 5);
         Assert.Equal(player.Root.eulerAngles.y, animal.transform.Find("Root").eulerAngles.y, 1);
@@ -130,7 +130,7 @@ public class BallTests
 
         main.level = 10;
         main.NextLevel();
-        Assert.Equal(main.EnermyCount, main.enemys.Count);
+        Assert.Equal(main.EnemyCount, main.enemys.Count);
         Assert.True(main.enemys.Count > 6);
         Assert.NotNull(main.Player);
     }

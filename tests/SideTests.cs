@@ -59,7 +59,7 @@ public class SideTests
     }
 
     [Fact]
-    public void ScreenClick_turns_toward_the_held_half_and_AutoContrrol_drives_ahead()
+    public void ScreenClick_turns_toward_the_held_half_and_AutoControl_drives_ahead()
     {
         Run.Start(PlayModel.Solo);
         Ball player = GameMain.Instance.Player;
@@ -68,7 +68,7 @@ public class SideTests
         Run.Frames(25);
         Assert.InRange(player.transform.eulerAngles.y, 180, 359);
 
-        player.Movement.Controller = player.gameObject.AddComponent<AutoContrrol>();
+        player.Movement.Controller = player.gameObject.AddComponent<AutoControl>();
         Vector3 start = player.transform.position, forward = player.transform.forward;
         Run.Frames(50);
         Assert.True(Vector3.Dot(player.transform.position - start, forward) > 3);

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Constant full forward throttle with no steering. Every other axis reads zero.
 /// </summary>
-public class AutoContrrol : MonoBehaviour, IController
+public class AutoControl : MonoBehaviour, IController
 {
     public float GetMoveHorizontal()
     {
