@@ -102,7 +102,7 @@ public class Analyzed
 
             float analyzeint = levelDis/distance;
 
-            animalsAnalyzePoint.Level = analyzeint;
+            animalsAnalyzePoint.Score = analyzeint;
             animalsAnalyzePoint.State = AnalyzePoint.AnalyzedState.Advance;
             foods.Add(animalsAnalyzePoint);
         }
@@ -114,7 +114,7 @@ public class Analyzed
             distance = (Mathf.Abs((item.transform.position - ball.transform.position).magnitude));
             float analyzeint = levelDis / distance;
 
-            analyzePoint.Level = analyzeint;
+            analyzePoint.Score = analyzeint;
             analyzePoint.State = AnalyzePoint.AnalyzedState.Advance;
             aiBall.Add(analyzePoint);
         }
@@ -126,7 +126,7 @@ public class Analyzed
             distance = (Mathf.Abs((item.transform.position - ball.transform.position).magnitude));
             float analyzeint = levelDis / distance;
 
-            analyzePoint.Level = analyzeint;
+            analyzePoint.Score = analyzeint;
             analyzePoint.State = AnalyzePoint.AnalyzedState.runAway;
             dangers.Add(analyzePoint);
         }
@@ -156,7 +156,7 @@ public class Analyzed
     {
         public int Compare(AnalyzePoint x,AnalyzePoint y)
         {
-            return x.Level.CompareTo(y.Level);
+            return x.Score.CompareTo(y.Score);
         }
     }
 }
@@ -165,7 +165,7 @@ public class Analyzed
 [System.Serializable]
 public struct AnalyzePoint
 {
-    public float Level;
+    public float Score;
 
     public AnalyzedState State;
     internal AEntity Target;
@@ -175,7 +175,7 @@ public struct AnalyzePoint
         Target = target;
         State = AnalyzedState.None;
         // Level -1 with state None marks a point that has not been scored yet.
-        Level = -1;
+        Score = -1;
     }
     public enum AnalyzedState { 
         Advance,runAway,None

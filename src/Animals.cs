@@ -100,9 +100,9 @@ class Animals : AEntity
     public Ball Leader { get => leader; }
 
 
-    public void SetLeader(Ball transform, Vector3 pos)
+    public void SetLeader(Ball ball, Vector3 pos)
     {
-        leader = transform;
+        leader = ball;
         targetPos = pos;
         isEnabled = true;
         Movement.enabled = true;

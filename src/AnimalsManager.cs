@@ -28,8 +28,8 @@ public class AnimalsManager : MonoBehaviour
         }
     }
 
-    internal GameEvent OnDestroyACar;
-    internal GameEvent OnCreatACar;
+    internal GameEvent OnDestroyAnimal;
+    internal GameEvent OnCreatAnimal;
     private void Awake()
     {
         if (_instance == null)
@@ -40,16 +40,16 @@ public class AnimalsManager : MonoBehaviour
 
     internal Animals Creat(Vector3 position, Vector3 angles)
     {
-        // OnCreatACar is raised only after the entity exists. The cast assumes the manager returns
+        // OnCreatAnimal is raised only after the entity exists. The cast assumes the manager returns
         // an Animals.
-        var car = Manager.Creat(transform, position, angles);
-        if (OnCreatACar != null) OnCreatACar();
-        return (Animals)car;
+        var animal = Manager.Creat(transform, position, angles);
+        if (OnCreatAnimal != null) OnCreatAnimal();
+        return (Animals)animal;
     }
     void Destory(Animals entity)
     {
         // The event fires before Crash runs.
-        if (OnDestroyACar != null) OnDestroyACar();
+        if (OnDestroyAnimal != null) OnDestroyAnimal();
         entity.Crash();
     }
 

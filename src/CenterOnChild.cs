@@ -90,9 +90,9 @@ public class CenterOnChild : MonoBehaviour, IEndDragHandler, IDragHandler
         {
             if (time > 0)
             {
-                float _time = Vector3.Distance(from, to) / correctSpeed;
-                // time counts down from _time, so the factor goes 0 to 1, from start to target.
-                ScrollRect.content.localPosition = Vector3.Lerp(from, to, 1 - time / _time);
+                float duration = Vector3.Distance(from, to) / correctSpeed;
+                // time counts down from duration, so the factor goes 0 to 1, from start to target.
+                ScrollRect.content.localPosition = Vector3.Lerp(from, to, 1 - time / duration);
                 time -= Time.deltaTime;
                 if (time <= 0)
                 {

@@ -19,7 +19,7 @@ public class GameCenterManager
     long localScore;
     long maxScore;
     int rank;
-    ILeaderboard obj;
+    ILeaderboard leaderboard;
     string LeaderboardId = "BestScore_BlackHole";
     public static GameCenterManager Instance
     {
@@ -95,9 +95,9 @@ public class GameCenterManager
            
                 // After sign-in, load the leaderboard so Rank, LocalScore and MaxScore hold
                 // values.
-                obj = Social.CreateLeaderboard();
-                obj.id = LeaderboardId;
-                obj.LoadScores(HandleLeaderboardLoaded);
+                leaderboard = Social.CreateLeaderboard();
+                leaderboard.id = LeaderboardId;
+                leaderboard.LoadScores(HandleLeaderboardLoaded);
         
         }
         else
@@ -116,13 +116,13 @@ public class GameCenterManager
     /// Only touches cached values on success; on failure Rank and scores keep their last values
     /// (zero before any load).
     /// </summary>
-    public void HandleLeaderboardLoaded(bool isbool) {
-        if (isbool)
+    public void HandleLeaderboardLoaded(bool success) {
+        if (success)
         {
-            rank = obj.localUserScore.rank;
-            localScore = obj.localUserScore.value;
+            rank = leaderboard.localUserScore.rank;
+            localScore = leaderboard.localUserScore.value;
             // scores[0] is the top entry; an empty board has none and keeps 0.
-            maxScore = obj.scores.Length > 0 ? obj.scores[0].value : 0;
+            maxScore = leaderboard.scores.Length > 0 ? leaderboard.scores[0].value : 0;
         }
 
     }
@@ -174,9 +174,9 @@ public class GameCenterManager
         if (success)
         {
             uploadScoreCallback(true);
-            obj = Social.CreateLeaderboard();
-            obj.id = LeaderboardId;
-            obj.LoadScores(HandleLeaderboardLoaded);
+            leaderboard = Social.CreateLeaderboard();
+            leaderboard.id = LeaderboardId;
+            leaderboard.LoadScores(HandleLeaderboardLoaded);
         }
         else
         {

@@ -99,7 +99,7 @@ internal class GameMain : MonoBehaviour
     /// <summary>
     /// Sum of Score over every ball, the player included.
     /// </summary>
-    public float AISocre
+    public float AllBallScore
     {
         get
         {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class Input_test : MonoBehaviour
+public class NameInput : MonoBehaviour
 {
     void Start()
     {
