@@ -100,9 +100,7 @@ public class Analyzed
             // 0.5.
             levelDis = Mathf.Abs(ballLevel-1);
 
-            float analyzeint = levelDis/distance;
-
-            animalsAnalyzePoint.Score = analyzeint;
+            animalsAnalyzePoint.Score = levelDis / distance;
             animalsAnalyzePoint.State = AnalyzePoint.AnalyzedState.Advance;
             foods.Add(animalsAnalyzePoint);
         }
@@ -112,9 +110,7 @@ public class Analyzed
 
             levelDis = Mathf.Abs(ballLevel - item.Level);
             distance = (Mathf.Abs((item.transform.position - ball.transform.position).magnitude));
-            float analyzeint = levelDis / distance;
-
-            analyzePoint.Score = analyzeint;
+            analyzePoint.Score = levelDis / distance;
             analyzePoint.State = AnalyzePoint.AnalyzedState.Advance;
             aiBall.Add(analyzePoint);
         }
@@ -124,9 +120,7 @@ public class Analyzed
 
             levelDis = Mathf.Abs(ballLevel - item.Level);
             distance = (Mathf.Abs((item.transform.position - ball.transform.position).magnitude));
-            float analyzeint = levelDis / distance;
-
-            analyzePoint.Score = analyzeint;
+            analyzePoint.Score = levelDis / distance;
             analyzePoint.State = AnalyzePoint.AnalyzedState.runAway;
             dangers.Add(analyzePoint);
         }

@@ -37,7 +37,6 @@ internal class AnimalsController : MonoBehaviour, IController
     Vector3 moveDir = Vector3.zero;
     private void FixedUpdate()
     {
-        float DirAccept = Mathf.Lerp(1, 2, Mathf.Max(1, Dir.magnitude / rangeLimit));
         // Outside the radius, moveDir turns toward the unit direction at speed × deltaTime per
         // step. Inside it, moveDir decays toward zero at the same rate.
         if (Dir.magnitude > rangeLimit)

@@ -61,7 +61,6 @@ public class CameraMove : MonoBehaviour
             // rated 200 gives 0.5 before the power curve.
             float ratio = Target.currentRadius / rated;
             ratio = Mathf.Pow(ratio, GameDefine.HoleGrowRate);
-            float xzDis = Target.transform.GetChild(0).localScale.magnitude / Mathf.Tan(0.0174532924f * camera.fieldOfView * 0.75f);
             float realDistance = Mathf.Lerp(distance, distanceMax, ratio);
             float realAngle = Mathf.Lerp(angle, angleMax, ratio);
             Vector3 target = Target.transform.position + Quaternion.Euler(realAngle, 0, 0) * Vector3.back * realDistance;
@@ -70,7 +69,6 @@ public class CameraMove : MonoBehaviour
             // of snapping.
             transform.position = Vector3.MoveTowards(transform.position, target, speed);
             transform.LookAt(Target.transform);
-            float world = Mathf.Lerp(curvedWorld, curvedWorldMax, ratio);
         }
 
 

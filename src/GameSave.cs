@@ -172,10 +172,7 @@ public class GameSave : ISaveData
         jsonData["verson"] = "0";
 
 
-        string str = WriteData(jsonData);
-
-
-        return str;
+        return WriteData(jsonData);
 
     }
     private string WriteData(JsonData jsonData)

@@ -49,15 +49,13 @@ internal class VFXEntity : AEntity
                 if (index < fracturedObjects.Length)
                 {
                     // Fractured objects go first. Their chunks are reset before deactivation.
-                    int myIndex = index;
-                    fracturedObjects[myIndex].ResetChunks();
-                    fracturedObjects[myIndex].gameObject.SetActive(false);
+                    fracturedObjects[index].ResetChunks();
+                    fracturedObjects[index].gameObject.SetActive(false);
                 }
                 else if (index - fracturedObjects.Length < particleSystems.Length)
                 {
                     // Particle systems follow, indexed after the fractured objects.
-                    int myIndex = index - fracturedObjects.Length;
-                    particleSystems[myIndex].gameObject.SetActive(false);
+                    particleSystems[index - fracturedObjects.Length].gameObject.SetActive(false);
                 }
                 index += 1;
             }

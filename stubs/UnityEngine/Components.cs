@@ -70,7 +70,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60;
     }
 
     public class ParticleSystem : Component
