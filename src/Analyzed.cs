@@ -168,7 +168,7 @@ public struct AnalyzePoint
     {
         Target = target;
         State = AnalyzedState.None;
-        // Level -1 with state None marks a point that has not been scored yet.
+        // Score -1 with state None marks a point that has not been scored yet.
         Score = -1;
     }
     public enum AnalyzedState { 
